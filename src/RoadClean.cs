@@ -39,7 +39,7 @@ public class RoadClean : MonoBehaviour {
 			break;
 		
 		case 3:
-			if( col.gameObject.tag == "Terrain")
+			if( col.gameObject.tag == "Terrain" && !GameManager.Instance.isPlaced)
 			{
 				GameManager.Instance.isClean = false;
 				GameManager.Instance.isPlaced = true;
@@ -52,7 +52,7 @@ public class RoadClean : MonoBehaviour {
 			break;
 		
 		case 5:
-			if( col.gameObject.tag == "Terrain")
+			if( col.gameObject.tag == "Terrain" && !GameManager.Instance.isPlaced)
 			{
 				GameManager.Instance.isClean = false;
 				GameManager.Instance.isPlaced = true;
@@ -62,7 +62,7 @@ public class RoadClean : MonoBehaviour {
 			break;
 		
 		case 6:
-			if( col.gameObject.tag == "Terrain")
+			if( col.gameObject.tag == "Terrain" && !GameManager.Instance.isPlaced)
 			{
 				GameManager.Instance.isClean = false;
 				GameManager.Instance.isPlaced = true;

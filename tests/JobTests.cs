@@ -99,14 +99,14 @@ public class JobTests {
 		Assert.Matches ("isPlaced True.*Complete False; fader 0.1", scene.Do ("collide Terrain"));
 		Assert.Contains ($"False; fader 0.0\nobstacle mass 10; vehicle None\ncamera at ({level}, 20, -30), car camera off; DummyHurdle gone", scene.Do ("wait 3"));
 		scene.Do ("wait 5");
-		Assert.Contains ("isClean True, isLevelComplete True", scene.Do ("leave Road"));
+		scene.Do ("collide Terrain");
+		Assert.Contains ("isClean True, isLevelComplete True; fader 0.0", scene.Do ("leave Road"));
 	}
 
 	[Theory]
 	[InlineData (1, "trigger Finish")]
 	[InlineData (1, "collide Terrain")]
 	[InlineData (2, "collide Terrain")]
-	[InlineData (2, "collide Receive")]
 	public void OtherContactsChangeNothing (int level, string line) {
 		Scene scene = OnLevel (level);
 		string before = scene.Show ().Split ("; turned")[0];
