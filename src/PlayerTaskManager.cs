@@ -2,10 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 public class PlayerTaskManager : MonoBehaviour {
-	public PlayerTaskManager()
-	{
-	}
-	
 	void OnTriggerEnter(Collider other)
 	{	
 		switch( Preferences.Instance.Level)
