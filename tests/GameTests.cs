@@ -5,11 +5,11 @@ using Unity.IO.Compression;
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
 	StringWriter log = new StringWriter ();
 	Preferences prefs = Preferences.Instance;
 
-	public JobTests () {
+	public GameTests () {
 		prefs.Reset ();
 		Console.SetOut (log);
 	}
@@ -70,7 +70,7 @@ public class JobTests {
 		Assert.Matches ("LocalNotification: 1 cancelled\nLocalNotification: 1 in 3600 s, every 86400 s: Game: (The road is blocked!|Come and clear it.)\n", log.ToString ());
 	}
 
-	// Job 11 too: the obstacle's mass is 10 in play, 10000 after.
+	// The obstacle's mass is 10 in play, 10000 after.
 	[Theory]
 	[InlineData (2)]
 	[InlineData (4)]
